@@ -1,0 +1,25 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class interactable_toggle : MonoBehaviour
+{
+    public Toggle toggle;
+    public void interractable_off()
+    {
+        toggle.interactable = false ;
+        // Started by name, so StopCoroutine("delais") could stop it.
+        StartCoroutine("delais");
+    }
+    IEnumerator delais()
+    {
+        // The loop keeps running after the first pass and sets interactable back to true every 3
+        // seconds.
+        while (true)
+        {
+            yield return new WaitForSeconds(3f);
+            toggle.interactable = true ;
+        }
+    }
+}
