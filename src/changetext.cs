@@ -6,7 +6,6 @@ public class changetext : MonoBehaviour
     public TMP_Text TextCB;
     public void SetText(string text)
     {
-        // The text passed in is ignored; this label always gets the same fixed string.
-        TextCB.text = "dsqdsqdsq";
+        TextCB.text = text;
     }
 }

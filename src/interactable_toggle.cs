@@ -14,12 +14,7 @@ public class interactable_toggle : MonoBehaviour
     }
     IEnumerator delais()
     {
-        // The loop keeps running after the first pass and sets interactable back to true every 3
-        // seconds.
-        while (true)
-        {
-            yield return new WaitForSeconds(3f);
-            toggle.interactable = true ;
-        }
+        yield return new WaitForSeconds(3f);
+        toggle.interactable = true ;
     }
 }

@@ -21,6 +21,8 @@ public class script_expe : MonoBehaviour
 
     //id de la cb
     public int cbid;
+    //adresse du serveur de la bdd
+    public string server = "172.16.69.99";
     private string lastuptime;
 
     public GameObject Page_CB_1;
@@ -197,11 +199,9 @@ public class script_expe : MonoBehaviour
     public void updatetime(int cbid)
     {
         lastuptime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-        MySqlConnection BDD = new MySqlConnection("SERVER=172.16.69.99; DATABASE=renvevik; UID=streamuser; PASSWORD=<password>");
+        MySqlConnection BDD = new MySqlConnection("SERVER=" + server + "; DATABASE=renvevik; UID=streamuser; PASSWORD=<password>");
         try
         {
-            // Only IOException is caught, so a MySqlException from Open or ExecuteNonQuery goes to
-            // the caller and Close below is skipped.
             BDD.Open();
             string query = "UPDATE studio SET lastuptime = @lastuptime, live = 1 WHERE cbid = @cbid";
             MySqlCommand myCommand = new MySqlCommand(query, BDD);
@@ -209,7 +209,7 @@ public class script_expe : MonoBehaviour
             myCommand.Parameters.AddWithValue("@cbid", cbid.ToString());
             myCommand.ExecuteNonQuery();
         }
-        catch (IOException genericException)
+        catch (MySqlException genericException)
         {
         }
 
@@ -522,8 +522,7 @@ public class script_expe : MonoBehaviour
         connection_result.SetActive(true);
 
         string mediaserver = "google.fr";
-        // Each check overwrites checkup, so the overall result shows only the last check.
-        bool checkup = false;
+        bool checkup = true;
 
         // All three rows ping the same host, so they all pass or fail together unless the network
         // changes between pings.
@@ -531,7 +530,6 @@ public class script_expe : MonoBehaviour
         {
             Text_result_internet.text = "OK";
             Text_result_internet.color = Color.green;
-            checkup = true;
         }
         else
         {
@@ -544,7 +542,6 @@ public class script_expe : MonoBehaviour
         {
             Text_result_media.text = "OK";
             Text_result_media.color = Color.green;
-            checkup = true;
         }
         else
         {
@@ -557,7 +554,6 @@ public class script_expe : MonoBehaviour
         {
             Text_result_ports.text = "OK";
             Text_result_ports.color = Color.green;
-            checkup = true;
         }
         else
         {
@@ -650,10 +646,6 @@ public class script_expe : MonoBehaviour
                     resultat_NOTOK_speed_connection.SetActive(true);
                 }
             }
-            else
-            {
-                StartCoroutine("getinfos");
-            }
         }
     }
     /// <summary>
@@ -676,8 +668,8 @@ public class script_expe : MonoBehaviour
         }
     }
     /// <summary>
-    /// Returns false on a PingException or any reply other than Success; other exceptions still
-    /// reach the caller.
+    /// Returns false on a PingException, a SocketException (a name that can't be resolved) or any
+    /// reply other than Success; other exceptions still reach the caller.
     /// </summary>
     public static bool PingHost(string nameOrAddress)
     {
@@ -692,6 +684,10 @@ public class script_expe : MonoBehaviour
         catch (PingException)
         {
             // Discard PingExceptions and return false;
+        }
+        catch (System.Net.Sockets.SocketException)
+        {
+            // The name can't be resolved: the host is unreachable.
         }
         finally
         {

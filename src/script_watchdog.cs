@@ -10,6 +10,8 @@ public class script_watchdog : MonoBehaviour
 {
     //id de la cb
     public int cbid;
+    //adresse du serveur de la bdd
+    public string server = "172.16.69.99";
     private string lastuptime;
 
     /// <summary>
@@ -51,7 +53,7 @@ public class script_watchdog : MonoBehaviour
     public void updatetime(int cbid)
     {
         lastuptime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-        MySqlConnection BDD = new MySqlConnection("SERVER=172.16.69.99; DATABASE=renvevik; UID=streamuser; PASSWORD=<password>");
+        MySqlConnection BDD = new MySqlConnection("SERVER=" + server + "; DATABASE=renvevik; UID=streamuser; PASSWORD=<password>");
         try
         {
             BDD.Open();
@@ -62,7 +64,7 @@ public class script_watchdog : MonoBehaviour
             myCommand.ExecuteNonQuery();
 
         }
-        catch (IOException exception)
+        catch (MySqlException exception)
         {
             Debug.Log(exception.ToString());
         }
@@ -73,7 +75,7 @@ public class script_watchdog : MonoBehaviour
     //statu des CB sur le site
     public void check_cb()
     {
-        MySqlConnection BDD = new MySqlConnection("SERVER=172.16.69.99; DATABASE=renvevik; UID=streamuser; PASSWORD=<password>");
+        MySqlConnection BDD = new MySqlConnection("SERVER=" + server + "; DATABASE=renvevik; UID=streamuser; PASSWORD=<password>");
         try
         {
             BDD.Open();
@@ -92,7 +94,7 @@ public class script_watchdog : MonoBehaviour
 
             }
         }
-        catch (IOException exception)
+        catch (MySqlException exception)
         {
             Debug.Log(exception.ToString());
         }
@@ -149,7 +151,7 @@ public class script_watchdog : MonoBehaviour
 
         if (Toggle[cbid].isOn)
         {
-            MySqlConnection BDD = new MySqlConnection("SERVER=172.16.69.99; DATABASE=renvevik; UID=streamuser; PASSWORD=<password>");
+            MySqlConnection BDD = new MySqlConnection("SERVER=" + server + "; DATABASE=renvevik; UID=streamuser; PASSWORD=<password>");
             try
             {
                 BDD.Open();
@@ -161,7 +163,7 @@ public class script_watchdog : MonoBehaviour
                 //change la valeur en bdd pour dire que cb est ok
 
             }
-            catch (IOException exception)
+            catch (MySqlException exception)
             {
                 Debug.Log(exception.ToString());
             }
@@ -169,7 +171,7 @@ public class script_watchdog : MonoBehaviour
         }
         else if (!Toggle[cbid].isOn)
         {
-            MySqlConnection BDD = new MySqlConnection("SERVER=172.16.69.99; DATABASE=renvevik; UID=streamuser; PASSWORD=<password>");
+            MySqlConnection BDD = new MySqlConnection("SERVER=" + server + "; DATABASE=renvevik; UID=streamuser; PASSWORD=<password>");
             try
             {
                 BDD.Open();
@@ -180,7 +182,7 @@ public class script_watchdog : MonoBehaviour
                 myCommand.ExecuteNonQuery();
 
             }
-            catch (IOException exception)
+            catch (MySqlException exception)
             {
                 Debug.Log(exception.ToString());
             }

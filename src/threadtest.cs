@@ -56,10 +56,7 @@ public class threadtest : MonoBehaviour
     }
     void Start()
     {
-        // Creating a MonoBehaviour with new gives a component with no GameObject, so DownloadSpeed
-        // is set on that object and not on this component.
-        threadtest test = new threadtest();
-        Thread thread = new Thread(new ThreadStart(test.StartDownloadSpeed));
+        Thread thread = new Thread(new ThreadStart(StartDownloadSpeed));
         thread.Start();
     }
 }
