@@ -62,6 +62,7 @@ public class JobsTests
         scene.expe.server = "127.0.0.2";
         Player.Frame();
         Assert.True(scene.expe.Page_CB_1_1.activeSelf);
+        Assert.False(scene.expe.Page_CB_2.activeSelf);
     }
 
     [Fact]
