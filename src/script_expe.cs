@@ -77,8 +77,8 @@ public class script_expe : MonoBehaviour
     public TMP_Text Text_result_media;
     public TMP_Text Text_result_ports;
 
-    private const string FILE_PATH = "C:\\OBSCommand\\recordingstatus.json";
-    private const string FILE_PATH_1 = "C:\\OBSCommand\\streamingstatus.json";
+    private const string RECORDING_STATUS_PATH = "C:\\OBSCommand\\recordingstatus.json";
+    private const string STREAMING_STATUS_PATH = "C:\\OBSCommand\\streamingstatus.json";
     private void Start()
     {
         // Writes a heartbeat at once, then every 20 seconds through updatelastupime.
@@ -320,27 +320,26 @@ public class script_expe : MonoBehaviour
     /// <summary>
     /// Reads the recording status file that Test_recording_status has already trimmed.
     /// </summary>
-    private JSON loadTextFileToJsonObject()
+    private JSON loadRecordingStatusFile()
     {
         // Load JSON from local file as string
-        StreamReader reader = new StreamReader(FILE_PATH);
+        StreamReader reader = new StreamReader(RECORDING_STATUS_PATH);
         string rawJsonStringFromFile = reader.ReadToEnd();
         reader.Close();
 
         // Convert that string to JSON object. This kind of objects are dynamically created
         return JSON.ParseString(rawJsonStringFromFile);
     }
-    private void ParseFBUserData(JSON jsonDataFromFbAsString)
+    private void ParseRecordingStatus(JSON status)
     {
         // Inbound JSON can not be modified
-        JSON fbResponse = jsonDataFromFbAsString;
-        fbResponse.SetProtected();
+        status.SetProtected();
 
         // Print JSON to Unity Editor console
-        fbResponse.DebugInEditor("FB User JSON");
+        status.DebugInEditor("FB User JSON");
 
         // get infos recording status
-        bool isRecording = fbResponse.GetBool("isRecording");
+        bool isRecording = status.GetBool("isRecording");
 
         // Shows only the button for the opposite action: Stop while recording, Start while idle.
         if (isRecording == true)
@@ -377,7 +376,7 @@ public class script_expe : MonoBehaviour
         cmdinfo.WaitForExit();
 
         //suppression des 4 derniers characters du json
-        using (FileStream file = new FileStream(FILE_PATH, FileMode.Open,FileAccess.ReadWrite))
+        using (FileStream file = new FileStream(RECORDING_STATUS_PATH, FileMode.Open,FileAccess.ReadWrite))
         {
             // Cuts the last 4 bytes off the redirected output before the JSON parse; an output
             // shorter than 4 bytes makes SetLength throw.
@@ -388,33 +387,32 @@ public class script_expe : MonoBehaviour
 
 
         //recuperation nouvelle valeur
-        JSON loadedJSON = loadTextFileToJsonObject();
+        JSON loadedJSON = loadRecordingStatusFile();
 
         // parsing du json
-        ParseFBUserData(loadedJSON);
+        ParseRecordingStatus(loadedJSON);
     }
 
-    private JSON loadTextFileToJsonObject_1()
+    private JSON loadStreamingStatusFile()
     {
         // Load JSON from local file as string
-        StreamReader reader = new StreamReader(FILE_PATH_1);
+        StreamReader reader = new StreamReader(STREAMING_STATUS_PATH);
         string rawJsonStringFromFile = reader.ReadToEnd();
         reader.Close();
 
         // Convert that string to JSON object. This kind of objects are dynamically created
         return JSON.ParseString(rawJsonStringFromFile);
     }
-    private void ParseFBUserData_1(JSON jsonDataFromFbAsString)
+    private void ParseStreamingStatus(JSON status)
     {
         // Inbound JSON can not be modified
-        JSON fbResponse = jsonDataFromFbAsString;
-        fbResponse.SetProtected();
+        status.SetProtected();
 
         // Print JSON to Unity Editor console
-        fbResponse.DebugInEditor("FB User JSON");
+        status.DebugInEditor("FB User JSON");
 
         // get infos streaming status
-        bool Streaming = fbResponse.GetBool("streaming");
+        bool Streaming = status.GetBool("streaming");
 
         // Streaming shows Pause and a green ON; idle shows Play and a red OFF.
         if (Streaming == true)
@@ -454,7 +452,7 @@ public class script_expe : MonoBehaviour
         cmdinfo.WaitForExit();
 
         //suppression des 4 derniers characters du json
-        using (FileStream file = new FileStream(FILE_PATH_1, FileMode.Open, FileAccess.ReadWrite))
+        using (FileStream file = new FileStream(STREAMING_STATUS_PATH, FileMode.Open, FileAccess.ReadWrite))
         {
             file.Seek(-1, SeekOrigin.End);
             file.SetLength(file.Length - 4);
@@ -463,10 +461,10 @@ public class script_expe : MonoBehaviour
 
 
         //recuperation nouvelle valeur
-        JSON loadedJSON = loadTextFileToJsonObject_1();
+        JSON loadedJSON = loadStreamingStatusFile();
 
         // parsing du json
-        ParseFBUserData_1(loadedJSON);
+        ParseStreamingStatus(loadedJSON);
     }
 
 
