@@ -10,13 +10,13 @@ public class webcam : MonoBehaviour
     {
         WebCamDevice[] devices = WebCamTexture.devices;
         // Opens the camera device by name; the loop below only logs the names of all devices.
-        WebCamTexture dd = new WebCamTexture("OBS-Camera");
+        WebCamTexture webcamTexture = new WebCamTexture("OBS-Camera");
 
         for (int i = 0; i < devices.Length; i++)
         {
             UnityEngine.Debug.Log(devices[i].name);
         }
-        GetComponent<Renderer>().material.mainTexture = dd;
-        dd.Play();
+        GetComponent<Renderer>().material.mainTexture = webcamTexture;
+        webcamTexture.Play();
     }
 }
