@@ -45,7 +45,7 @@ public class SpeedTestClass : MonoBehaviour
                 Console.WriteLine(output);
                 DownloadSpeed = output;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 if (thread != null)
                 {

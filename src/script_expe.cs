@@ -209,7 +209,7 @@ public class script_expe : MonoBehaviour
             myCommand.Parameters.AddWithValue("@cbid", cbid.ToString());
             myCommand.ExecuteNonQuery();
         }
-        catch (MySqlException genericException)
+        catch (MySqlException)
         {
         }
 

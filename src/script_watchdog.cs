@@ -29,7 +29,7 @@ public class script_watchdog : MonoBehaviour
     {
 
         check_cb();
-        StartCoroutine(("updatecb"));
+        StartCoroutine("updatecb");
     }
     private IEnumerator updatelastupime(int cbid)
     {
